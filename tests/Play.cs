@@ -18,6 +18,7 @@ public static class Play
         MenuController.Calledfrom_LevelsNext = false;
         Host.asyncLoadSeconds = 0;
         Host.quit = false;
+        Time.timeScale = 1;
         SceneManager.LoadScene(buildIndex);
         Host.Frame();
     }
