@@ -60,6 +60,16 @@ public static class Play
         Assert.True(Click(button), button);
     }
 
+    /// <summary> Picks the thing up, drops it and puts it where the throw would land. </summary>
+    public static void Throw(string thing, Vector3 landing, string pick = "Pick")
+    {
+        Use(thing, pick);
+        Host.Frame();
+        Assert.True(Click("Drop"));
+        Find(thing).transform.position = landing;
+        Host.Frame();
+    }
+
     public static T Get<T>(object target, string field)
     {
         for (var type = target.GetType(); ; type = type.BaseType)
