@@ -115,13 +115,13 @@ public class NeighbourTests
         Assert.Equal("Walk", Play.Find<Animation>("Neighbour").playing);
         Assert.True(Sound(1).isPlaying);
         var animations = Animations;
-        foreach (var (state, clip) in new[] { ("isrunning", "Run"), ("isidle", "Idle") })
-        {
-            animations.iswalking = false;
-            Scenes.Set(animations, state, true);
-            Play.Run(1.1f);
-            Assert.Equal(clip, Play.Find<Animation>("Neighbour").playing);
-        }
+        animations.iswalking = false;
+        animations.isrunning = true;
+        Play.Run(1.1f);
+        Assert.Equal("Run", Play.Find<Animation>("Neighbour").playing);
+        animations.isidle = true;
+        Play.Run(1.1f);
+        Assert.Equal("Idle", Play.Find<Animation>("Neighbour").playing);
         Assert.Equal(2, Sound(1).played.Count);
         animations.isidle = animations.isrunning = animations.iswalking = false;
         animations.isPunching = true;
