@@ -505,7 +505,7 @@ public class Game_controller : MonoBehaviour
         {
             Cartoon_eatingPickandDropSoundsource.PlayOneShot(Drop_sound);
             // Dropping an explosive plays the same drop sound and also starts the 2.5 second fuse,
-            // then after 2.5 more seconds destroys whatever Object_toPick holds at that time.
+            // then after 2.5 more seconds destroys the dynamite.
             StartCoroutine(Exploding());
         }
        
@@ -696,7 +696,7 @@ public class Game_controller : MonoBehaviour
         }
         Dynamite.SetActive(false);
         yield return new WaitForSecondsRealtime(2.5f);
-        Destroy(Object_toPick);
+        Destroy(Dynamite);
         Explsion_Occured = true;
     }
 

@@ -131,14 +131,16 @@ public class PlayerTests
     }
 
     [Fact]
-    public void ADroppedExplosiveGoesOffAfterTwoAndAHalfSeconds()
+    public void ADroppedExplosiveGoesOffAfterTwoAndAHalfSecondsAndLeavesWhatWasLookedAtSince()
     {
         Play.Scene(8);
         Play.Use("Dynamite", "Pick_Explosive");
         Assert.False(Play.Shown("Marker_1"));
         Host.Frame();
         Assert.True(Play.Click("Drop"));
+        Play.Stand(-4, -33);
         Play.Run(2.4f);
+        Assert.Equal(Play.Find("Banana"), Play.Get<GameObject>(Play.Game, "Object_toPick"));
         Assert.False(Play.Shown("Explosion"));
         Play.Run(0.2f);
         Assert.True(Play.Shown("Explosion") && Play.Find<AudioSource>("Explosion").enabled && !Play.Shown("Dynamite"));
@@ -146,6 +148,7 @@ public class PlayerTests
         Play.Run(2.5f);
         Assert.True(Play.Game.Explsion_Occured);
         Assert.False(Play.Find("Dynamite"));
+        Assert.True(Play.Shown("Banana"));
     }
 
     [Fact]
