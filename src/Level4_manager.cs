@@ -22,12 +22,10 @@ public class Level4_manager : MonoBehaviour
     // Update is called once per frame
     void Update()
     {
-        // Hitting the neighbour wins only while the player is not spotted. The flag is cleared so
-        // a later hit is checked fresh.
+        // Hitting the neighbour wins only while the player is not spotted.
         if (Neighbour_controls.Neighbour_Hitted && !Player_search.Spotted)
         {
             Game_controls.MissionAccomplished = true;
-            Neighbour_controls.Neighbour_Hitted = false;
         }
 
         if (Neighbour_controls.Count_Length == Neighbour_controls.Neighbour_Path.Length - 6)

@@ -75,14 +75,20 @@ public class LevelTests
     }
 
     [Fact]
-    public void Level4SearchesAndClearsWhenTheNeighbourIsHit()
+    public void Level4SearchesAndClearsWhenTheNeighbourIsHitAndAHitNeighbourStaysPut()
     {
         Play.Scene(4);
         Assert.Equal(new[] { 6, 11, 18, 23 }, Searches(30));
-        Play.Throw("Object_1", Play.Find("Neighbour").transform.position);
+        for (int frame = 0; frame < 2000 && !Play.Find<Searching_forPlayer>("Neighbour").ShouldSearchfor_palyer; frame++) Host.Frame();
+        var neighbour = Play.Find("Neighbour").transform;
+        Play.Throw("Object_1", neighbour.position);
         Assert.True(Play.Game.MissionAccomplished);
-        Assert.False(Play.Neighbour.Follow_path);
+        Vector3 hitAt = neighbour.position;
+        Play.Stand(hitAt.x + 5, hitAt.z);
         Cleared(5);
+        Play.Run(5);
+        Assert.False(Play.Shown("Failed_Panel"));
+        Assert.Equal(hitAt, neighbour.position);
     }
 
     [Fact]
