@@ -86,6 +86,7 @@ public class Level8_Manager : MonoBehaviour {
             Character_whenreading.SetActive(false);
             Neighbour_controls.Follow_path = true;
             Anim_Neighbour.isrunning = true;
+            Anim_Neighbour.isidle = false;
             Start_Counter = true;
             Text_Failed.SetActive(true);
             

@@ -137,9 +137,16 @@ public class LevelTests
     public void Levels8And13FailWhenTheCountdownAfterTheExplosionRunsOut(int level)
     {
         Play.Scene(level);
+        var crate = new GameObject("Crate").AddComponent<BoxCollider>();
+        crate.size = new Vector3(2, 2, 0.5f);
+        crate.transform.position = new Vector3(-15, 1, 8.5f);
+        Play.Stand(-15, 7.5f);
+        Play.Run(6.6f);
+        Assert.True(Play.Find<Neighbour_animationController>("Neighbour").isidle && !Play.Find<Searching_forPlayer>("Neighbour").Spotted);
         Play.Throw("Dynamite", new Vector3(0, 0.5f, -38), "Pick_Explosive");
         Play.Run(5.2f);
         Assert.True(Play.Shown("Failed_Countdown") && Play.Shown("Character_Idle") && Play.Neighbour.Follow_path);
+        Assert.Equal("Run", Play.Find<Animation>("Neighbour").playing);
         Play.Run(29.1f);
         Assert.False(Play.Shown("Failed_Panel"));
         Play.Run(0.4f);
