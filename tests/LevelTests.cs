@@ -48,7 +48,7 @@ public class LevelTests
         Assert.Equal(new[] { 4, 8 }, Searches(32));
         Assert.True(Play.Shown("Asleep_Neighbour") && !Play.Neighbour.Follow_path);
         Assert.Equal(0, Play.Find("door_3").layer);
-        Assert.False(Play.Shown("Key"));
+        Assert.False(Play.Shown("Key") || Play.Shown("Key_2"));
         Play.Use("Food", "Eat");
         Host.Frame();
         Play.Use("Key", "Pick_Key");
