@@ -27,7 +27,7 @@ namespace UnityEngine
     {
         public RigidbodyConstraints constraints;
         public bool useGravity = true;
-        /// <summary> Every force added, in order; the host moves the body as physics would. </summary>
+        /// <summary> Every force added, in order; nothing moves the body, so a test puts it where the force would. </summary>
         public readonly List<Vector3> forces = new List<Vector3>();
 
         public void AddForce(Vector3 force) => forces.Add(force);
