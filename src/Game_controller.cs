@@ -157,7 +157,7 @@ public class Game_controller : MonoBehaviour
             else if (hit_pick.transform.gameObject.tag.Equals("Rope"))
             {
 
-                if (!Rope_Picked)
+                if (!Rope_Picked && !Picked_Up)
                 {
                     Pick_button.gameObject.SetActive(false);
                     drop_button.gameObject.SetActive(false);
@@ -177,9 +177,11 @@ public class Game_controller : MonoBehaviour
                     drop_button.gameObject.SetActive(false);
                     Eat_Button.gameObject.SetActive(false);
                     Drop_Rope.gameObject.SetActive(true);
-                    // This overwrites Object_toPick with the neighbour target, so while the rope
-                    // is held the previously carried object is no longer what a drop acts on.
-                    Object_toPick = hit_pick.transform.gameObject;
+                    // Object_toPick is left to a carried object, so a drop still acts on it.
+                    if (!Picked_Up)
+                    {
+                        Object_toPick = hit_pick.transform.gameObject;
+                    }
                 }
             }
             else if( hit_pick.transform.gameObject.layer == 15)
@@ -264,15 +266,12 @@ public class Game_controller : MonoBehaviour
                 if(!Door_opened)
                 {
                     // The gate button only appears after the peek is done and when this level lets
-                    // the player open the main door. Door_opened is set at once so the button is
-                    // not re-armed every frame; Main_Door_Open_Sound clears it 2 seconds after the
-                    // gate is clicked.
+                    // the player open the main door. OnclickOpenDoor_Main sets Door_opened and
+                    // Main_Door_Open_Sound clears it 2 seconds after the gate is clicked.
                     if (!NeedtoPeek_first && PlayertoOpen_mainDoor)
                     {
                         Door_toOpenClose = hit_openMainDoo.transform.gameObject;
                         open_mainGateButton.gameObject.SetActive(true);
-
-                        Door_opened = true;
                     }
                 }
                 
@@ -291,6 +290,12 @@ public class Game_controller : MonoBehaviour
                     }
                    
                 }
+            }
+            // Looking at anything else hides the gate button, as Door_toOpenClose may no longer be
+            // the gate.
+            if (hit_openMainDoo.transform.gameObject.layer != 11)
+            {
+                open_mainGateButton.gameObject.SetActive(false);
             }
         }
         // The ray points 10 units down from the camera; when it hits nothing, Walking_ongrass
@@ -441,8 +446,8 @@ public class Game_controller : MonoBehaviour
         }
        
         Pick_toEat = true;
-        // Eating, key pickup and dropping all share a 1 second cooldown that clears Picked_Up and
-        // Pick_toEat.
+        // Eating, key pickup and dropping all share a 1 second cooldown that clears Pick_toEat;
+        // Picked_Up is cleared by the drop alone, so a carried object stays carried.
         StartCoroutine(Disable_PickforTime());
 
 
@@ -479,6 +484,7 @@ public class Game_controller : MonoBehaviour
         rb_objecttoPick.useGravity = true;
         Object_toPick.transform.parent = null;
         drop_button.gameObject.SetActive(false);
+        Picked_Up = false;
         StartCoroutine(Disable_PickforTime());
 
         if(SceneManager.GetActiveScene().buildIndex==13)
@@ -629,6 +635,7 @@ public class Game_controller : MonoBehaviour
         Door_toOpenClose.GetComponentInParent<Animator>().enabled = true;
         open_mainGateButton.gameObject.SetActive(false);
         Main_doorOpened = true;
+        Door_opened = true;
         StartCoroutine(Main_Door_Open_Sound());
 
     }
@@ -680,7 +687,6 @@ public class Game_controller : MonoBehaviour
         // Realtime waits keep this cooldown running even if timeScale is zero.
         yield return new WaitForSecondsRealtime(1f);
         drop_button.gameObject.SetActive(false);
-        Picked_Up = false;
         Pick_toEat = false;
     }
 

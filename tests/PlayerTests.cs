@@ -38,11 +38,15 @@ public class PlayerTests
     public void EatingCountsDownAndFeedsThePlayer()
     {
         Play.Scene(5);
+        Play.Use("Object_1", "Pick");
         Play.Use("Food", "Eat");
         Assert.False(Play.Find("Food"));
         Assert.Equal(1, Play.Game.Eated_objectsCounter);
         Assert.Equal("0", Play.Find<Text>("Food_Text").text);
         Assert.True(Play.Game.Eated_Food);
+        Play.Run(1.1f);
+        Assert.True(Play.Click("Drop"));
+        Assert.Null(Play.Find("Object_1").transform.parent);
     }
 
     [Fact]
@@ -96,6 +100,13 @@ public class PlayerTests
         Assert.NotEqual(waiting, Play.Find("Neighbour").transform.position);
         Play.Use("Main_Door_Leaf", "Open_Gate");
         Assert.True(Play.Game.Main_doorOpened && Play.Find<Animator>("Main_Door").enabled);
+
+        Play.Scene(15);
+        Play.Stand(16, -33);
+        Assert.True(Play.Shown("Open_Gate"));
+        Play.Stand(-15, 22);
+        Assert.False(Play.Shown("Open_Gate"));
+        Assert.True(Play.Click("Open"));
 
         Play.Scene(5);
         Play.Stand(12, -33);
@@ -155,9 +166,17 @@ public class PlayerTests
     public void TheRopeTiesTheNeighbourUp()
     {
         Play.Scene(10);
+        Play.Use("Object_1", "Pick");
+        Play.Stand(4, -33);
+        Assert.False(Play.Shown("Pick_Rope"));
+        Play.Click("Drop");
+        Play.Run(1.1f);
         Play.Use("Rope", "Pick_Rope");
         Assert.False(Play.Find("Rope"));
-        Play.Use("Chair", "Drop_Rope");
+        Play.Use("Object_2", "Pick");
+        Play.Use("Chair", "Drop");
+        Assert.Null(Play.Find("Object_2").transform.parent);
+        Assert.True(Play.Click("Drop_Rope"));
         Assert.True(Play.Shown("Rope_Tied"));
         Play.Run(2.6f);
         Assert.True(Play.Find<Animator>("Chair").enabled);
