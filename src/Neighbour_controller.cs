@@ -136,9 +136,9 @@ public class Neighbour_controller : MonoBehaviour {
        if (Opendoors == true)   // when opendoor = true the neighbour opens the doors in front of him.
         {
             RaycastHit Hit;     // attaching the physics raycast hit container.
-            // Vector3.forward is world space, not the neighbour's facing, so only doors on the
-            // world +Z side within 5 units are found.
-            if (Physics.Raycast(transform.position, Vector3.forward, out Hit, 5f))   // if the raycast hit, then the specified code below is executed. (this can be used as  ruining into a door, then neighbour opens the door)
+            // The ray follows the neighbour's facing, so doors in front of him within 5 units are
+            // found.
+            if (Physics.Raycast(transform.position, transform.forward, out Hit, 5f))   // if the raycast hit, then the specified code below is executed. (this can be used as  ruining into a door, then neighbour opens the door)
             {
                 if (Hit.transform.gameObject.layer == 10)   // if hit the reqd layer.
                 {

@@ -34,6 +34,7 @@ public class Searching_forPlayer : MonoBehaviour
     [SerializeField]
     float Minimum_DistancetoPlayer;
     bool On_DistanceCallOnetime;
+    int Searches_givenUp;
 
     [SerializeField]
     Animator Start_Animator;
@@ -118,11 +119,12 @@ public class Searching_forPlayer : MonoBehaviour
 
     /// <summary>
     /// Polls on unscaled time, so it keeps running while timeScale is 0. Ends once the neighbour
-    /// turns or walks away.
+    /// turns or walks away, or a search gave up since it began, however long the interval.
     /// </summary>
     IEnumerator Searching()
     {
-        while (!Turnaroundtowards_player && !Walk_away)
+        int GivenUp_atStart = Searches_givenUp;
+        while (!Turnaroundtowards_player && !Walk_away && GivenUp_atStart == Searches_givenUp)
         {
             yield return new WaitForSecondsRealtime(Duration_inbetweenSearches);
             if (Vector3.Distance(Player_obj.position, this.transform.position) < Playerfound_distance)
@@ -142,8 +144,8 @@ public class Searching_forPlayer : MonoBehaviour
     }
 
     /// <summary>
-    /// Gives up after Searching_maxtime unless the player was spotted. Walk_away also ends the
-    /// Searching loop.
+    /// Gives up after Searching_maxtime unless the player was spotted. Walk_away and the count of
+    /// give-ups also end the Searching loop.
     /// </summary>
     IEnumerator Playernotfound_WalkAway()
     {
@@ -152,6 +154,7 @@ public class Searching_forPlayer : MonoBehaviour
         if (!Spotted)
         {
             Walk_away = true;
+            Searches_givenUp += 1;
             Playerfound = false;
             Turnaroundtowards_player = false;
             // In build indexes 8 and 13, the path resumes only after an explosion. Elsewhere it

@@ -38,6 +38,12 @@ public class NeighbourTests
         Assert.True(Play.Find<Level_cleared>("Player").Now);
         Assert.Equal(0, Play.Find("Main_Door_Leaf").layer);
         Assert.True(searched);
+
+        Play.Scene(5);
+        var ahead = Play.Find<Animator>("door_0");
+        ahead.transform.position = new Vector3(0, 1, 40);
+        Play.Run(12);
+        Assert.Equal("Door_open_0", ahead.runtimeAnimatorController?.name);
     }
 
     [Theory]
@@ -77,6 +83,14 @@ public class NeighbourTests
         Play.Run(1);
         Assert.True(neighbour.Follow_path && Animations.isrunning && !Search.Spotted);
         Assert.NotEqual(stopped, neighbour.transform.position);
+
+        Play.Scene(5);
+        Scenes.Set(Search, "Duration_inbetweenSearches", 2.5f);
+        Search.ShouldSearchfor_palyer = true;
+        Play.Run(8);
+        var walker = Play.Find("Neighbour").transform;
+        for (int frame = 0; frame < 150; frame++) Play.Stand(walker.position.x + 5, walker.position.z);
+        Assert.True(Play.Neighbour.Follow_path && !Search.Playerfound);
     }
 
     [Theory]
