@@ -39,10 +39,6 @@ public class GamePlay_UiController : MonoBehaviour
     /// </summary>
     public void gameplay_buttons(int value)
     {
-        // The click sound plays here and again inside each branch, so a valid button plays it
-        // twice.
-        soundon_buttonclick();
-
         if (value == 1)
         {
             // resume
@@ -103,6 +99,10 @@ public class GamePlay_UiController : MonoBehaviour
             // The menu scene is build index 0. Calledfrom_LevelsNext is set first so the menu can
             // tell it was reached through "next".
             SceneManager.LoadSceneAsync(0);
+        }
+        else
+        {
+            soundon_buttonclick();
         }
     }
 

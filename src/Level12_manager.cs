@@ -58,10 +58,10 @@ public class Level12_manager : MonoBehaviour
                 CalledOnce = true;
             }
         }
-        else if (Neighbour_controls.Count_Length == Neighbour_controls.Neighbour_Path.Length - 29 && !CalledOnce)
+        else if (Neighbour_controls.Count_Length == Neighbour_controls.Neighbour_Path.Length - 29 && CalledOnce)
         {
             Player_search.ShouldSearchfor_palyer = true;
-            CalledOnce = true;
+            CalledOnce = false;
         }
 
         // Every combination with Time_Based false is resolved once through Call_Once. Food

@@ -61,10 +61,10 @@ public class Level4_manager : MonoBehaviour
                 CalledOnce = true;
             }
         }
-        else if (Neighbour_controls.Count_Length == Neighbour_controls.Neighbour_Path.Length - 29 && !CalledOnce)
+        else if (Neighbour_controls.Count_Length == Neighbour_controls.Neighbour_Path.Length - 29 && CalledOnce)
         {
             Player_search.ShouldSearchfor_palyer = true;
-            CalledOnce = true;
+            CalledOnce = false;
         }
 
     }

@@ -72,12 +72,12 @@ public class Level7_manager : MonoBehaviour {
         else if (Neighbour_controls.Count_Length == (Neighbour_controls.Neighbour_Path.Length - 29))
         {
             
-            // This and the "Length - 23" checkpoint both test false, so after the search at 23
-            // sets it true the search here is skipped until something resets it to false.
-            if (CalledOnce == false)
+            // This tests true, as the "Length - 18" checkpoint does, so the search here follows
+            // the one at 23.
+            if (CalledOnce == true)
             {
                 Player_search.ShouldSearchfor_palyer = true;
-                CalledOnce = true;
+                CalledOnce = false;
             }
                 
 

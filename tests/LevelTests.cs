@@ -78,7 +78,7 @@ public class LevelTests
     public void Level4SearchesAndClearsWhenTheNeighbourIsHitAndAHitNeighbourStaysPut()
     {
         Play.Scene(4);
-        Assert.Equal(new[] { 6, 11, 18, 23 }, Searches(30));
+        Assert.Equal(new[] { 6, 11, 18, 23, 29 }, Searches(30));
         for (int frame = 0; frame < 2000 && !Play.Find<Searching_forPlayer>("Neighbour").ShouldSearchfor_palyer; frame++) Host.Frame();
         var neighbour = Play.Find("Neighbour").transform;
         Play.Throw("Object_1", neighbour.position);
@@ -107,7 +107,7 @@ public class LevelTests
     public void Level6SearchesAndClearsWithBothKeysOnly()
     {
         Play.Scene(6);
-        Assert.Equal(new[] { 11, 18, 23 }, Searches(30));
+        Assert.Equal(new[] { 11, 18, 23, 29 }, Searches(30));
         Play.Use("Key", "Pick_Key");
         Play.Run(1.1f);
         Assert.False(Play.Game.Key_Picked);
@@ -121,7 +121,7 @@ public class LevelTests
     public void Level7SearchesAndClearsWithFiveThingsThrownOut()
     {
         Play.Scene(7);
-        Assert.Equal(new[] { 11, 18, 23 }, Searches(30));
+        Assert.Equal(new[] { 11, 18, 23, 29 }, Searches(30));
         for (int thing = 1; thing <= 5; thing++)
         {
             Play.Throw("Object_" + thing, Outside);
@@ -215,7 +215,7 @@ public class LevelTests
         Play.Scene(12);
         Play.Use("Food", "Eat");
         if (both) Play.Use("Key", "Pick_Key");
-        Assert.Equal(new[] { 11, 18, 23 }, Searches(30));
+        Assert.Equal(new[] { 11, 18, 23, 29 }, Searches(30));
         Play.Run(14);
         Assert.False(Play.Shown("Failed_Panel") || Play.Shown("Cleared_Panel"));
         Play.Run(10);
