@@ -9,7 +9,7 @@ public class Cat : MonoBehaviour
     [SerializeField] private AnimationClip idle;
 
 
-    private Animation Enimation;
+    private Animation animation_source;
 
     [Header("Transforms")]
     [SerializeField] private Transform[] Dino_Path;
@@ -23,18 +23,18 @@ public class Cat : MonoBehaviour
 
     void Start()
     {
-        Enimation = GetComponent<Animation>();
+        animation_source = GetComponent<Animation>();
         Count_Length = Dino_Path.Length;
 
         if (IsCat == true)
         {
             // Cats play the walk clip faster, at speed 5 instead of 2.
-            Enimation[Walk.name].speed = 5;
+            animation_source[Walk.name].speed = 5;
         }
 
         else
         {
-            Enimation[Walk.name].speed = 2;
+            animation_source[Walk.name].speed = 2;
         }
     }
 
@@ -65,7 +65,7 @@ public class Cat : MonoBehaviour
 
     private void LateUpdate()
     {
-        Enimation.Play(Walk.name);
+        animation_source.Play(Walk.name);
     }
 
 }

@@ -259,9 +259,9 @@ public class Game_controller : MonoBehaviour
         }
 
         // If near main door door to open main door
-        if (Physics.Raycast(Camera.main.transform.position, transform.forward,out RaycastHit hit_openMainDoo, 4))
+        if (Physics.Raycast(Camera.main.transform.position, transform.forward,out RaycastHit hit_openMainDoor, 4))
         {
-            if(hit_openMainDoo.transform.gameObject.layer==11)
+            if(hit_openMainDoor.transform.gameObject.layer==11)
             {
                 if(!Door_opened)
                 {
@@ -270,18 +270,18 @@ public class Game_controller : MonoBehaviour
                     // Main_Door_Open_Sound clears it 2 seconds after the gate is clicked.
                     if (!NeedtoPeek_first && PlayertoOpen_mainDoor)
                     {
-                        Door_toOpenClose = hit_openMainDoo.transform.gameObject;
+                        Door_toOpenClose = hit_openMainDoor.transform.gameObject;
                         open_mainGateButton.gameObject.SetActive(true);
                     }
                 }
                 
             }
-            else if(hit_openMainDoo.transform.gameObject.layer== 13)
+            else if(hit_openMainDoor.transform.gameObject.layer== 13)
             {
                 
                 if (!Door_opened)
                 {
-                    Door_toOpenClose = hit_openMainDoo.transform.gameObject;
+                    Door_toOpenClose = hit_openMainDoor.transform.gameObject;
                     // The peek target is stored as Door_toOpenClose as well, so looking at a layer
                     // 13 object retargets any later door close to it.
                     if (NeedtoPeek_first)
@@ -293,7 +293,7 @@ public class Game_controller : MonoBehaviour
             }
             // Looking at anything else hides the gate button, as Door_toOpenClose may no longer be
             // the gate.
-            if (hit_openMainDoo.transform.gameObject.layer != 11)
+            if (hit_openMainDoor.transform.gameObject.layer != 11)
             {
                 open_mainGateButton.gameObject.SetActive(false);
             }
