@@ -1,4 +1,3 @@
-using System.Reflection;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 using UnityEngine.UI;
@@ -70,12 +69,5 @@ public static class Play
         Host.Frame();
     }
 
-    public static T Get<T>(object target, string field)
-    {
-        for (var type = target.GetType(); ; type = type.BaseType)
-        {
-            var info = type.GetField(field, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly);
-            if (info != null) return (T)info.GetValue(target);
-        }
-    }
+    public static T Get<T>(object target, string field) => (T)Scenes.Field(target, field).GetValue(target);
 }
